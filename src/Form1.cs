@@ -1,0 +1,297 @@
+using System;
+using System.Net.Sockets;
+using System.IO.Ports;
+using System.Windows.Forms;
+
+namespace config_tool
+{
+    public partial class Form1 : Form
+    {
+        /// <summary>
+        /// Runs once per download: checks the received buffer, fills the history grid, then closes
+        /// the port on every path.
+        /// </summary>
+        private void timer5_Tick(object sender, EventArgs e)//列表数据
+        {
+            int i, j, k,l,m,n,o;
+            uint U32_Value;
+            int f32, zheng;
+            long chk1=0;
+            // Stopped first so a buffer is processed only once; the exit paths restart timer1
+            // instead.
+            timer5.Enabled = false;
+
+            string stringt;
+            string string11;
+            string string12;
+            string string13;
+            string string14;
+
+            if (S_DATA[0] == 0xc2)//通讯成功
+            {
+                // The checksum is the low byte of the sum of bytes 0 to Sbuf_leng-1, compared with
+                // the byte at Sbuf_leng. For example, a sum of 0x1234 must match 0x34.
+                for (i = 0; i < Sbuf_leng; i++)//校验 
+                {
+                    chk1 = chk1 + S_DATA[i];
+                }
+                chk1 &= 0xff;
+                if (chk1 != S_DATA[Sbuf_leng])  //如果校验错误
+                {
+                    if (yingyu_flag == 2) LA8.Text = "Checksum Error!";
+                    else LA8.Text = "数据校验出错!";
+                    XIAZAI_BT.Enabled = true;
+                    timer1.Enabled = true;
+                    XIAZAI_FLAG = 0;
+                    Port.Close();
+                    return;
+                }
+                // Little-endian 16-bit count, with byte 4 low and byte 5 high. Only zero is acted
+                // on; the row count below comes from biaoqian_zongshu.
+                k = S_DATA[5];//现保存了多少时间点数据
+                k <<= 8;
+                k |= S_DATA[4];
+                if (k == 0)
+                {
+                    if (yingyu_flag == 2) LA8.Text = "Success!!";
+                    else LA8.Text = "通讯成功,无数据!";
+                    XIAZAI_BT.Enabled = true;
+                    timer1.Enabled = true;
+                    XIAZAI_FLAG = 0;
+                    Port.Close();
+                    return;
+                }
+                XIAZAI_FLAG = 0;
+                // Each time point is one record of (zongbiaoqian+1)*5 bytes: 5 bytes per tag
+                // followed by a 5-byte timestamp. With 3 tags and biaoqian_zongshu of 100, records
+                // are 20 bytes and count is 5; a partial record is dropped.
+                int count = biaoqian_zongshu / ((zongbiaoqian + 1) * 5);   
+                LISHI_LB.Text = Convert.ToString(count * zongbiaoqian);
+                i = 0;
+                DGV4.Rows.Clear();
+                int j1 = 1;
+                // Each row is added before it is filled, so the grid always ends with one extra
+                // blank row.
+                int i2 = DGV4.Rows.Add();
+                for (j = 0; j < zongbiaoqian; j++)
+                {
+                    // The tag ID is a 16-bit little-endian value from bytes 1 and 2 of the tag's
+                    // 3-byte entry in BIAO_DATA.
+                    U32_Value = BIAO_DATA[j * 3 + 2];
+                    U32_Value <<= 8;
+                    U32_Value |= BIAO_DATA[j * 3 + 1];   
+                    for (k = 0; k < count; k++)
+                    {
+                        DGV4.Rows[i].Cells[0].Value = i+1;
+                        DGV4.Rows[i].Cells[1].Value = U32_Value;
+
+                        // Offset 6 + zongbiaoqian*5 + k*(zongbiaoqian+1)*5 is the timestamp after
+                        // record k's tag entries. Its five bytes are printed in hex, so a byte
+                        // 0x25 reads as 25.
+                        if(S_DATA[6+(zongbiaoqian* 5 +  k * zongbiaoqian * 5 + k * 5)]>=10)
+                            string11 = Convert.ToString(S_DATA[6 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
+                        else
+                            string11 = "0"+Convert.ToString(S_DATA[6 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
+                        if (S_DATA[7 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)] >= 10)
+                            string12 = Convert.ToString(S_DATA[7 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
+                        else
+                            string12 = "0" + Convert.ToString(S_DATA[7 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
+                        
+ 
+                        if (S_DATA[8 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)] >= 10)
+                            string13 = Convert.ToString(S_DATA[8 + (zongbiaoqian * 5 + k* zongbiaoqian * 5 + k * 5)], 16);
+                        else
+                            string13 = "0" + Convert.ToString(S_DATA[8 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
+ 
+                        if (S_DATA[9 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)] >= 10)
+                            string14 = Convert.ToString(S_DATA[9 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
+                        else
+                            string14 = "0" + Convert.ToString(S_DATA[9 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
+
+                        if (S_DATA[10 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)] >= 10)
+                            stringt = Convert.ToString(S_DATA[10 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
+                        else
+                            stringt = "0" + Convert.ToString(S_DATA[10 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
+
+
+                        DGV4.Rows[i].Cells[2].Value = string11 + "年" + string12 + "月" + string13 + "日" + string14 +  "时" + stringt  + "分";
+
+                        // Tag j's entry in record k starts at 6 + k*(zongbiaoqian+1)*5 + j*5. It
+                        // holds two little-endian readings, then a flag byte.
+                        l = S_DATA[k* (1+zongbiaoqian) * 5 + j*5+7];                           
+                        l <<= 8;
+                        l |= S_DATA[k * (1 + zongbiaoqian) * 5 + j * 5+6];                  
+                        n = 0;
+                        m = l;
+                        // Readings are signed 16-bit tenths, and values above 0x8000 are negated.
+                        // For example, 0xFF9C gives 100 and prints as -10.0.
+                        if (m > 0x8000)
+                        {
+                            m = (0xffff - m) + 1;
+                            n = 1;
+                        }
+                        // One decimal place is shown: 251 prints as 25.1, and values 0 to 9 print
+                        // as 0.0 to 0.9.
+                        if (m > 9)
+                        {
+                            f32 = m % 10;
+                            zheng = m / 10;
+                            if (n == 1) DGV4.Rows[i].Cells[3].Value = "-"+Convert.ToString(zheng)+"." + Convert.ToString(f32);
+                            else DGV4.Rows[i].Cells[3].Value = Convert.ToString(zheng) + "." + Convert.ToString(f32);
+                        }
+                        else
+                        {
+                            if (n == 1) DGV4.Rows[i].Cells[3].Value = "-0." + Convert.ToString(m);
+                            else DGV4.Rows[i].Cells[3].Value = "0." + Convert.ToString(m);
+                        }
+
+                        // The second reading sits 2 bytes after the first and uses the same signed
+                        // tenths format.
+                        o = S_DATA[k * (1 + zongbiaoqian) * 5 + j * 5 + 9];
+                        o <<= 8;
+                        o |= S_DATA[k * (1 + zongbiaoqian) * 5 + j * 5 + 8];
+                        n = 0;
+                        m = o;
+                        if (m > 0x8000)
+                        {
+                            m = (0xffff - m) + 1;
+                            n = 1;
+                        }
+                        if (m > 9)
+                        {
+                             f32 = m % 10;
+                             zheng = m / 10;
+                             if (n == 1) DGV4.Rows[i].Cells[4].Value = "-" + Convert.ToString(zheng) + "." + Convert.ToString(f32);
+                             else DGV4.Rows[i].Cells[4].Value = Convert.ToString(zheng) + "." + Convert.ToString(f32);
+                        }
+                        else
+                        {
+                            if (n == 1) DGV4.Rows[i].Cells[4].Value = "-0." + Convert.ToString(m);
+                            else DGV4.Rows[i].Cells[4].Value = "0." + Convert.ToString(m);
+                        }
+                        o = 0;
+                        o = S_DATA[k * (1 + zongbiaoqian) * 5 + j * 5 + 10];
+                        // This is the fifth byte of the entry: zero shows 否, anything else shows
+                        // 是.
+                        if (o == 0) DGV4.Rows[i].Cells[5].Value = "否";
+                        else DGV4.Rows[i].Cells[5].Value = "是";
+
+                        i2 = DGV4.Rows.Add();
+                        j1 ++;
+                        i++;
+                    }
+                }
+                
+                XIAZAI_BT.Enabled = true;
+                if (yingyu_flag == 2) LA8.Text = "Success!!";
+                else LA8.Text = "通讯成功!";
+                // Index 0 is the 全部 entry for no filter. The tag IDs follow in BIAO_DATA order, so
+                // item index minus one is the tag index.
+                CB3.Items.Clear();
+                CB3.Items.Add("全部");
+                for (j = 0; j < zongbiaoqian; j++)
+                {
+                    U32_Value = BIAO_DATA[j * 3 + 2];
+                    U32_Value <<= 8;
+                    U32_Value |= BIAO_DATA[j * 3 + 1];                   
+                    if(j==0) CB3.Items.Add(U32_Value);
+                    else CB3.Items.Add(U32_Value);
+                }
+                CB3.SelectedIndex = 0;
+                timer1.Enabled = true;
+                timer6.Enabled = false;
+                progressBar1.Visible = false;
+                Port.Close();
+            }
+            else  //通讯失败
+            {
+                if (yingyu_flag == 2) LA8.Text = "Fail!";
+                else
+                {
+                    LA8.Text = "通讯失败!";
+                }
+                timer1.Enabled = true;
+                Port.Close();
+                timer6.Enabled = false;
+                progressBar1.Visible = false;
+                XIAZAI_BT.Enabled = true;
+            }
+            Port.Close();
+        }
+
+        /// <summary>
+        /// The server address fields and the domain checkbox are editable only while FA_CHECK is
+        /// ticked.
+        /// </summary>
+        private void FA_CHECK_CheckedChanged(object sender, EventArgs e)
+        {
+            if (FA_CHECK.Checked)
+            {
+                YUMING_TB.Enabled = true;
+                DUAN_TB.Enabled = true;
+                IP1_TB.Enabled = true;
+                IP2_TB.Enabled = true;
+                IP3_TB.Enabled = true;
+                IP4_TB.Enabled = true;
+                YUMIN_CHECK.Enabled = true;
+            }
+            else
+            {
+                YUMING_TB.Enabled = false;
+                DUAN_TB.Enabled = false;
+                IP1_TB.Enabled = false;
+                IP2_TB.Enabled = false;
+                IP3_TB.Enabled = false;
+                IP4_TB.Enabled = false;
+                YUMIN_CHECK.Enabled = false;
+            }
+        }
+
+        /// <summary>
+        /// Copies Hong into the progress bar on each tick.
+        /// </summary>
+        private void timer6_Tick(object sender, EventArgs e)
+        {
+            try
+            {
+                // ProgressBar.Value throws when Hong is outside Minimum..Maximum, and that
+                // exception is handled as a failed download.
+                progressBar1.Value = Hong;
+            }
+            catch (System.Exception)
+            {
+                // Stops the polling timers, restores the download button and closes the port, so
+                // another attempt can start.
+                timer1.Enabled = true;
+                timer6.Enabled = false;
+                timer2.Enabled = false;
+                timer4.Enabled = false;
+                XIAZAI_BT.Enabled = true;
+                if (yingyu_flag == 2) LA8.Text = "Fail!";
+                else
+                {
+                    LA8.Text = "通讯失败!";
+                }
+                XIAZAI_FLAG = 0;
+                Port.Close();
+            }
+        }
+        private void Form1_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            // Closes only a port that is still open, so the serial port is released when the form
+            // goes away.
+            if (Port.IsOpen) Port.Close();
+        }
+
+        private void groupBox3_Enter(object sender, EventArgs e)
+        {
+
+        }
+
+        private void BAO1_DOWN_TB_TextChanged(object sender, EventArgs e)
+        {
+
+        }
+
+    }
+}
