@@ -7,6 +7,17 @@ namespace config_tool
 {
     public partial class Form1 : Form
     {
+        byte[] S_DATA = new byte[1048576];//接收缓冲
+        byte[] BIAO_DATA = new byte[255 * 3];//标签表
+        int Sbuf_leng, biaoqian_zongshu, zongbiaoqian, Hong, XIAZAI_FLAG, yingyu_flag;
+
+        public Form1()
+        {
+            InitializeComponent();
+            // 非中文系统显示英文
+            if (System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName != "zh") yingyu_flag = 2;
+        }
+
         /// <summary>
         /// Runs once per download: checks the received buffer, fills the history grid, then closes
         /// the port on every path.
