@@ -18,6 +18,78 @@ namespace config_tool
             if (System.Globalization.CultureInfo.CurrentUICulture.TwoLetterISOLanguageName != "zh") yingyu_flag = 2;
         }
 
+        private void timer1_Tick(object sender, EventArgs e)//刷新串口列表
+        {
+            string[] names = SerialPort.GetPortNames();
+            string[] old = new string[CB1.Items.Count];
+            CB1.Items.CopyTo(old, 0);
+            if (string.Join(",", names) == string.Join(",", old)) return;
+            CB1.Items.Clear();
+            CB1.Items.AddRange(names);
+        }
+
+        private void XIAZAI_BT_Click(object sender, EventArgs e)//下载
+        {
+            try
+            {
+                Port.PortName = CB1.Text;
+                Port.Open();
+            }
+            catch (Exception)
+            {
+                if (yingyu_flag == 2) LA8.Text = "Open Port Fail!";
+                else LA8.Text = "串口打开失败!";
+                return;
+            }
+            XIAZAI_BT.Enabled = false;
+            timer1.Enabled = false;
+            XIAZAI_FLAG = 1;
+            Hong = 0;
+            S_DATA[0] = 0;
+            Port.Write(new byte[] { 0x41 }, 0, 1);//读标签表
+            timer4.Enabled = true;
+            timer2.Enabled = true;
+        }
+
+        private void timer4_Tick(object sender, EventArgs e)//接收数据
+        {
+            int n = Port.BytesToRead;
+            if (n == 0) return;
+            Hong += Port.Read(S_DATA, Hong, n);
+            timer2.Enabled = false;//重新计时
+            timer2.Enabled = true;
+            if (XIAZAI_FLAG == 1 && Hong >= 2 && Hong >= 2 + S_DATA[1] * 3)//标签表收完
+            {
+                zongbiaoqian = S_DATA[1];
+                Array.Copy(S_DATA, 2, BIAO_DATA, 0, zongbiaoqian * 3);
+                XIAZAI_FLAG = 2;
+                Hong = 0;
+                S_DATA[0] = 0;
+                Port.Write(new byte[] { 0x42 }, 0, 1);//读历史数据
+            }
+            else if (XIAZAI_FLAG == 2 && Hong >= 6)
+            {
+                biaoqian_zongshu = S_DATA[1] | S_DATA[2] << 8 | S_DATA[3] << 16;
+                Sbuf_leng = 6 + biaoqian_zongshu;
+                progressBar1.Maximum = Sbuf_leng + 1;
+                progressBar1.Visible = true;
+                timer6.Enabled = true;
+                if (Hong > Sbuf_leng)//收完
+                {
+                    timer4.Enabled = false;
+                    timer2.Enabled = false;
+                    timer5.Enabled = true;
+                }
+            }
+        }
+
+        private void timer2_Tick(object sender, EventArgs e)//超时
+        {
+            timer2.Enabled = false;
+            timer4.Enabled = false;
+            timer5.Enabled = true;
+        }
+
         /// <summary>
         /// Runs once per download: checks the received buffer, fills the history grid, then closes
         /// the port on every path.
