@@ -126,6 +126,7 @@ namespace config_tool
             this.CB3.Location = new Point(255, 104);
             this.CB3.Name = "CB3";
             this.CB3.Size = new Size(100, 20);
+            this.CB3.SelectedIndexChanged += new System.EventHandler(this.CB3_SelectedIndexChanged);
             this.LA2.AutoSize = true;
             this.LA2.Location = new Point(365, 108);
             this.LA2.Name = "LA2";

@@ -359,6 +359,12 @@ namespace config_tool
                 Port.Close();
             }
         }
+        private void CB3_SelectedIndexChanged(object sender, EventArgs e)//按标签筛选
+        {
+            for (int i = 0; i < DGV4.Rows.Count; i++)
+                DGV4.Rows[i].Visible = CB3.SelectedIndex <= 0 || Equals(DGV4.Rows[i].Cells[1].Value, CB3.SelectedItem);
+        }
+
         private void Form1_FormClosed(object sender, FormClosedEventArgs e)
         {
             // Closes only a port that is still open, so the serial port is released when the form

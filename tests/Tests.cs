@@ -96,6 +96,11 @@ static class Tests
             && Get<Label>(f, "LISHI_LB").Text == "6"
             && string.Join(",", new[] { cb3.Items[0], cb3.Items[1], cb3.Items[2] }) == "全部,1001,300"
             && !Get<ProgressBar>(f, "progressBar1").Visible);
+        cb3.SelectedIndex = 2;
+        string shown = "";
+        foreach (DataGridViewRow r in dgv.Rows) if (r.Visible) shown += r.Cells[1].Value + ",";
+        cb3.SelectedIndex = 0;
+        Check("CB3: one tag's rows, then 全部", shown == "300,300,300," && dgv.Rows.GetRowCount(DataGridViewElementStates.Visible) == 7);
         f.Close();
 
         logger = Logger("1001 300\n");
