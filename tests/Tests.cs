@@ -46,13 +46,20 @@ static class Tests
         return p;
     }
 
-    // 选好串口, 点下载, 处理事件直到按钮重新可用
-    static Form1 Download(string port)
+    // 选好串口, 点下载
+    static Form1 Click(string port)
     {
         var f = new Form1();
         f.Show();
         Get<ComboBox>(f, "CB1").Text = port;
         Get<Button>(f, "XIAZAI_BT").PerformClick();
+        return f;
+    }
+
+    // 下载, 处理事件直到按钮重新可用
+    static Form1 Download(string port)
+    {
+        var f = Click(port);
         var end = DateTime.Now.AddSeconds(10);
         while (!Get<Button>(f, "XIAZAI_BT").Enabled && DateTime.Now < end)
         {
@@ -123,10 +130,7 @@ static class Tests
         f = Download(link);
         Check("no answer: 通讯失败! after the timeout", Status(f) == "通讯失败!");
         f.Close();
-        f = new Form1();
-        f.Show();
-        Get<ComboBox>(f, "CB1").Text = link;
-        Get<Button>(f, "XIAZAI_BT").PerformClick();
+        f = Click(link);
         var port = Get<System.IO.Ports.SerialPort>(f, "Port");
         bool open = port.IsOpen;
         f.Close();
