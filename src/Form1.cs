@@ -206,9 +206,9 @@ namespace config_tool
                         l |= S_DATA[k * (1 + zongbiaoqian) * 5 + j * 5+6];                  
                         n = 0;
                         m = l;
-                        // Readings are signed 16-bit tenths, and values above 0x8000 are negated.
+                        // Readings are signed 16-bit tenths, and values from 0x8000 up are negated.
                         // For example, 0xFF9C gives 100 and prints as -10.0.
-                        if (m > 0x8000)
+                        if (m >= 0x8000)
                         {
                             m = (0xffff - m) + 1;
                             n = 1;
@@ -235,7 +235,7 @@ namespace config_tool
                         o |= S_DATA[k * (1 + zongbiaoqian) * 5 + j * 5 + 8];
                         n = 0;
                         m = o;
-                        if (m > 0x8000)
+                        if (m >= 0x8000)
                         {
                             m = (0xffff - m) + 1;
                             n = 1;

@@ -85,8 +85,8 @@ static class Tests
         Check("window opens; FA_CHECK enables the server fields", off && on && all(false));
         f.Close();
 
-        // 2 个标签, 3 个时间点, 有负数, 0.x, 一个报警
-        var logger = Logger("1001 300\n26 12 13 10 30 25.1 60.2 0 -10.0 45.5 1\n"
+        // 2 个标签, 3 个时间点, 有负数 (含 0x8000), 0.x, 一个报警
+        var logger = Logger("1001 300\n26 12 13 10 30 25.1 60.2 0 -3276.8 45.5 1\n"
             + "26 12 13 10 40 25.3 60.0 0 0.5 -0.3 0\n26 12 13 10 50 25.0 59.8 0 -9.5 45.0 0\n");
         f = Download(link);
         logger.Kill();
@@ -99,7 +99,7 @@ static class Tests
         }
         var cb3 = Get<ComboBox>(f, "CB3");
         Check("下载 fills DGV4, LISHI_LB and CB3", Status(f) == "通讯成功!" && rows ==
-            "4|300|26年12月13日10时30分|-10.0|45.5|是|\n5|300|26年12月13日10时40分|0.5|-0.3|否|\n"
+            "4|300|26年12月13日10时30分|-3276.8|45.5|是|\n5|300|26年12月13日10时40分|0.5|-0.3|否|\n"
             && Get<Label>(f, "LISHI_LB").Text == "6"
             && string.Join(",", new[] { cb3.Items[0], cb3.Items[1], cb3.Items[2] }) == "全部,1001,300"
             && !Get<ProgressBar>(f, "progressBar1").Visible);
