@@ -126,6 +126,8 @@ namespace config_tool
                     XIAZAI_BT.Enabled = true;
                     timer1.Enabled = true;
                     XIAZAI_FLAG = 0;
+                    timer6.Enabled = false;
+                    progressBar1.Visible = false;
                     Port.Close();
                     return;
                 }
@@ -141,6 +143,8 @@ namespace config_tool
                     XIAZAI_BT.Enabled = true;
                     timer1.Enabled = true;
                     XIAZAI_FLAG = 0;
+                    timer6.Enabled = false;
+                    progressBar1.Visible = false;
                     Port.Close();
                     return;
                 }

@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using config_tool;
+using Timer = System.Windows.Forms.Timer;
 
 static class Tests
 {
@@ -113,15 +114,16 @@ static class Tests
         logger = Logger("1001 300\n");
         f = Download(link);
         logger.Kill();
-        Check("no time points: 通讯成功,无数据!", Status(f) == "通讯成功,无数据!");
+        Check("no time points: 通讯成功,无数据!, progress bar hidden", Status(f) == "通讯成功,无数据!" && !Get<ProgressBar>(f, "progressBar1").Visible);
         f.Close();
 
         f = new Form1();
         var data = Get<byte[]>(f, "S_DATA");
         data[0] = 0xC2;//校验和应为 0xC2, 收到的是 0
         Field("Sbuf_leng").SetValue(f, 6);
+        Get<Timer>(f, "timer6").Enabled = true;
         typeof(Form1).GetMethod("timer5_Tick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
-        Check("a wrong checksum: 数据校验出错!", Status(f) == "数据校验出错!");
+        Check("a wrong checksum: 数据校验出错!, timer6 stopped", Status(f) == "数据校验出错!" && !Get<Timer>(f, "timer6").Enabled);
         f.Close();
 
         // 替身暂停: 串口能打开, 但没有应答
