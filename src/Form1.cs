@@ -156,10 +156,9 @@ namespace config_tool
                 LISHI_LB.Text = Convert.ToString(count * zongbiaoqian);
                 i = 0;
                 DGV4.Rows.Clear();
-                int j1 = 1;
                 // Each row is added before it is filled, so the grid always ends with one extra
                 // blank row.
-                int i2 = DGV4.Rows.Add();
+                DGV4.Rows.Add();
                 for (j = 0; j < zongbiaoqian; j++)
                 {
                     // The tag ID is a 16-bit little-endian value from bytes 1 and 2 of the tag's
@@ -256,15 +255,13 @@ namespace config_tool
                             if (n == 1) DGV4.Rows[i].Cells[4].Value = "-0." + Convert.ToString(m);
                             else DGV4.Rows[i].Cells[4].Value = "0." + Convert.ToString(m);
                         }
-                        o = 0;
                         o = S_DATA[k * (1 + zongbiaoqian) * 5 + j * 5 + 10];
                         // This is the fifth byte of the entry: zero shows 否, anything else shows
                         // 是.
                         if (o == 0) DGV4.Rows[i].Cells[5].Value = "否";
                         else DGV4.Rows[i].Cells[5].Value = "是";
 
-                        i2 = DGV4.Rows.Add();
-                        j1 ++;
+                        DGV4.Rows.Add();
                         i++;
                     }
                 }
@@ -281,8 +278,7 @@ namespace config_tool
                     U32_Value = BIAO_DATA[j * 3 + 2];
                     U32_Value <<= 8;
                     U32_Value |= BIAO_DATA[j * 3 + 1];                   
-                    if(j==0) CB3.Items.Add(U32_Value);
-                    else CB3.Items.Add(U32_Value);
+                    CB3.Items.Add(U32_Value);
                 }
                 CB3.SelectedIndex = 0;
                 timer1.Enabled = true;
