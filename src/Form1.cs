@@ -98,17 +98,17 @@ namespace config_tool
         {
             int i, j, k,l,m,n,o;
             uint U32_Value;
-            int f32, zheng;
+            int xiaoshu, zheng;
             long chk1=0;
             // Stopped first so a buffer is processed only once; the exit paths restart timer1
             // instead.
             timer5.Enabled = false;
 
-            string stringt;
-            string string11;
-            string string12;
-            string string13;
-            string string14;
+            string fen;
+            string nian;
+            string yue;
+            string ri;
+            string shi;
 
             if (S_DATA[0] == 0xc2)//通讯成功
             {
@@ -175,32 +175,32 @@ namespace config_tool
                         // record k's tag entries. Its five bytes are printed in hex, so a byte
                         // 0x25 reads as 25.
                         if(S_DATA[6+(zongbiaoqian* 5 +  k * zongbiaoqian * 5 + k * 5)]>=10)
-                            string11 = Convert.ToString(S_DATA[6 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
+                            nian = Convert.ToString(S_DATA[6 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
                         else
-                            string11 = "0"+Convert.ToString(S_DATA[6 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
+                            nian = "0"+Convert.ToString(S_DATA[6 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
                         if (S_DATA[7 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)] >= 10)
-                            string12 = Convert.ToString(S_DATA[7 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
+                            yue = Convert.ToString(S_DATA[7 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
                         else
-                            string12 = "0" + Convert.ToString(S_DATA[7 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
+                            yue = "0" + Convert.ToString(S_DATA[7 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
                         
  
                         if (S_DATA[8 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)] >= 10)
-                            string13 = Convert.ToString(S_DATA[8 + (zongbiaoqian * 5 + k* zongbiaoqian * 5 + k * 5)], 16);
+                            ri = Convert.ToString(S_DATA[8 + (zongbiaoqian * 5 + k* zongbiaoqian * 5 + k * 5)], 16);
                         else
-                            string13 = "0" + Convert.ToString(S_DATA[8 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
+                            ri = "0" + Convert.ToString(S_DATA[8 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
  
                         if (S_DATA[9 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)] >= 10)
-                            string14 = Convert.ToString(S_DATA[9 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
+                            shi = Convert.ToString(S_DATA[9 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
                         else
-                            string14 = "0" + Convert.ToString(S_DATA[9 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
+                            shi = "0" + Convert.ToString(S_DATA[9 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
 
                         if (S_DATA[10 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)] >= 10)
-                            stringt = Convert.ToString(S_DATA[10 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
+                            fen = Convert.ToString(S_DATA[10 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
                         else
-                            stringt = "0" + Convert.ToString(S_DATA[10 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
+                            fen = "0" + Convert.ToString(S_DATA[10 + (zongbiaoqian * 5 + k * zongbiaoqian * 5 + k * 5)], 16);
 
 
-                        DGV4.Rows[i].Cells[2].Value = string11 + "年" + string12 + "月" + string13 + "日" + string14 +  "时" + stringt  + "分";
+                        DGV4.Rows[i].Cells[2].Value = nian + "年" + yue + "月" + ri + "日" + shi +  "时" + fen  + "分";
 
                         // Tag j's entry in record k starts at 6 + k*(zongbiaoqian+1)*5 + j*5. It
                         // holds two little-endian readings, then a flag byte.
@@ -220,10 +220,10 @@ namespace config_tool
                         // as 0.0 to 0.9.
                         if (m > 9)
                         {
-                            f32 = m % 10;
+                            xiaoshu = m % 10;
                             zheng = m / 10;
-                            if (n == 1) DGV4.Rows[i].Cells[3].Value = "-"+Convert.ToString(zheng)+"." + Convert.ToString(f32);
-                            else DGV4.Rows[i].Cells[3].Value = Convert.ToString(zheng) + "." + Convert.ToString(f32);
+                            if (n == 1) DGV4.Rows[i].Cells[3].Value = "-"+Convert.ToString(zheng)+"." + Convert.ToString(xiaoshu);
+                            else DGV4.Rows[i].Cells[3].Value = Convert.ToString(zheng) + "." + Convert.ToString(xiaoshu);
                         }
                         else
                         {
@@ -245,10 +245,10 @@ namespace config_tool
                         }
                         if (m > 9)
                         {
-                             f32 = m % 10;
+                             xiaoshu = m % 10;
                              zheng = m / 10;
-                             if (n == 1) DGV4.Rows[i].Cells[4].Value = "-" + Convert.ToString(zheng) + "." + Convert.ToString(f32);
-                             else DGV4.Rows[i].Cells[4].Value = Convert.ToString(zheng) + "." + Convert.ToString(f32);
+                             if (n == 1) DGV4.Rows[i].Cells[4].Value = "-" + Convert.ToString(zheng) + "." + Convert.ToString(xiaoshu);
+                             else DGV4.Rows[i].Cells[4].Value = Convert.ToString(zheng) + "." + Convert.ToString(xiaoshu);
                         }
                         else
                         {
