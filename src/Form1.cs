@@ -9,7 +9,7 @@ namespace config_tool
     {
         byte[] S_DATA = new byte[1048576];//接收缓冲
         byte[] BIAO_DATA = new byte[255 * 3];//标签表
-        int Sbuf_leng, biaoqian_zongshu, zongbiaoqian, Hong, XIAZAI_FLAG, yingyu_flag;
+        int Sbuf_leng, shuju_leng, zongbiaoqian, jieshou_leng, XIAZAI_FLAG, yingyu_flag;
 
         public Form1()
         {
@@ -44,7 +44,7 @@ namespace config_tool
             XIAZAI_BT.Enabled = false;
             timer1.Enabled = false;
             XIAZAI_FLAG = 1;
-            Hong = 0;
+            jieshou_leng = 0;
             S_DATA[0] = 0;
             Port.Write(new byte[] { 0x41 }, 0, 1);//读标签表
             timer4.Enabled = true;
@@ -55,26 +55,26 @@ namespace config_tool
         {
             int n = Port.BytesToRead;
             if (n == 0) return;
-            Hong += Port.Read(S_DATA, Hong, n);
+            jieshou_leng += Port.Read(S_DATA, jieshou_leng, n);
             timer2.Enabled = false;//重新计时
             timer2.Enabled = true;
-            if (XIAZAI_FLAG == 1 && Hong >= 2 && Hong >= 2 + S_DATA[1] * 3)//标签表收完
+            if (XIAZAI_FLAG == 1 && jieshou_leng >= 2 && jieshou_leng >= 2 + S_DATA[1] * 3)//标签表收完
             {
                 zongbiaoqian = S_DATA[1];
                 Array.Copy(S_DATA, 2, BIAO_DATA, 0, zongbiaoqian * 3);
                 XIAZAI_FLAG = 2;
-                Hong = 0;
+                jieshou_leng = 0;
                 S_DATA[0] = 0;
                 Port.Write(new byte[] { 0x42 }, 0, 1);//读历史数据
             }
-            else if (XIAZAI_FLAG == 2 && Hong >= 6)
+            else if (XIAZAI_FLAG == 2 && jieshou_leng >= 6)
             {
-                biaoqian_zongshu = S_DATA[1] | S_DATA[2] << 8 | S_DATA[3] << 16;
-                Sbuf_leng = 6 + biaoqian_zongshu;
+                shuju_leng = S_DATA[1] | S_DATA[2] << 8 | S_DATA[3] << 16;
+                Sbuf_leng = 6 + shuju_leng;
                 progressBar1.Maximum = Sbuf_leng + 1;
                 progressBar1.Visible = true;
                 timer6.Enabled = true;
-                if (Hong > Sbuf_leng)//收完
+                if (jieshou_leng > Sbuf_leng)//收完
                 {
                     timer4.Enabled = false;
                     timer2.Enabled = false;
@@ -132,7 +132,7 @@ namespace config_tool
                     return;
                 }
                 // Little-endian 16-bit count, with byte 4 low and byte 5 high. Only zero is acted
-                // on; the row count below comes from biaoqian_zongshu.
+                // on; the row count below comes from shuju_leng.
                 k = S_DATA[5];//现保存了多少时间点数据
                 k <<= 8;
                 k |= S_DATA[4];
@@ -150,9 +150,9 @@ namespace config_tool
                 }
                 XIAZAI_FLAG = 0;
                 // Each time point is one record of (zongbiaoqian+1)*5 bytes: 5 bytes per tag
-                // followed by a 5-byte timestamp. With 3 tags and biaoqian_zongshu of 100, records
+                // followed by a 5-byte timestamp. With 3 tags and shuju_leng of 100, records
                 // are 20 bytes and count is 5; a partial record is dropped.
-                int count = biaoqian_zongshu / ((zongbiaoqian + 1) * 5);   
+                int count = shuju_leng / ((zongbiaoqian + 1) * 5);   
                 LISHI_LB.Text = Convert.ToString(count * zongbiaoqian);
                 i = 0;
                 DGV4.Rows.Clear();
@@ -331,15 +331,15 @@ namespace config_tool
         }
 
         /// <summary>
-        /// Copies Hong into the progress bar on each tick.
+        /// Copies jieshou_leng into the progress bar on each tick.
         /// </summary>
         private void timer6_Tick(object sender, EventArgs e)
         {
             try
             {
-                // ProgressBar.Value throws when Hong is outside Minimum..Maximum, and that
+                // ProgressBar.Value throws when jieshou_leng is outside Minimum..Maximum, and that
                 // exception is handled as a failed download.
-                progressBar1.Value = Hong;
+                progressBar1.Value = jieshou_leng;
             }
             catch (System.Exception)
             {
